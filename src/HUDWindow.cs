@@ -14,6 +14,7 @@ public class HUDWindow : MonoBehaviour
     public void BaseAwake()
     {
         Input = GetComponent<InputController>();
+        Input.Drag += OnDrag;
         Camera = Camera.mainCamera;
         // The starting camera height is the upper drag limit. CameraMinYPosition stays 0 unless
         // set elsewhere.
