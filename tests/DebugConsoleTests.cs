@@ -49,14 +49,13 @@ public class DebugConsoleTests
         Assert.Contains(new KeyValuePair<string, Color>(">> engine error", Color.red), drawn);
 
         DebugConsole.Instance.PopupOnException = true;
-        foreach (bool debugBuild in new[] {false, true})
-        {
-            Debug.isDebugBuild = true;
-            DebugConsole.IsOpen = false;
-            Debug.isDebugBuild = debugBuild;
-            Debug.LogException(new InvalidOperationException("boom"));
-            Assert.Equal(debugBuild, DebugConsole.IsOpen);
-        }
+        DebugConsole.IsOpen = false;
+        Debug.isDebugBuild = false;
+        Debug.LogException(new InvalidOperationException("boom"));
+        Assert.False(DebugConsole.IsOpen);
+        Debug.isDebugBuild = true;
+        Debug.LogException(new InvalidOperationException("boom"));
+        Assert.True(DebugConsole.IsOpen);
         DebugConsole.Instance.PopupOnException = false;
     }
 
