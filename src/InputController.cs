@@ -22,9 +22,10 @@ public class InputController : MonoBehaviour
         Vector2 position = Input.mousePosition;
         if (Input.GetMouseButton(0))
         {
-            _lastDelta = _isHeld ? position - _lastPosition : Vector2.zero;
+            _lastDelta = Vector2.zero;
             if (_isHeld)
             {
+                _lastDelta = position - _lastPosition;
                 RaiseDrag(_lastDelta, false);
             }
             _isHeld = true;
@@ -32,14 +33,13 @@ public class InputController : MonoBehaviour
             return;
         }
 
+        // Once the move is under a pixel it only shrinks, so nothing more is raised.
         _isHeld = false;
         _lastDelta = _lastDelta * FadeFactor;
-        if (_lastDelta.magnitude < 1)
+        if (_lastDelta.magnitude >= 1)
         {
-            _lastDelta = Vector2.zero;
-            return;
+            RaiseDrag(_lastDelta, true);
         }
-        RaiseDrag(_lastDelta, true);
     }
 
     private void RaiseDrag(Vector2 delta, bool fading)
