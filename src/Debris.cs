@@ -14,6 +14,7 @@ public class Debris : MonoBehaviour
     private ParticleSystem _system6;
     private ParticleSystem _system7;
     private ParticleSystem _system8;
+    private bool _isBroken;
     private static bool _isInitialized;
     private static int _brokenBlockCount;
 
@@ -41,8 +42,11 @@ public class Debris : MonoBehaviour
     private void OnDestroy()
     {
         // Pairs with the increment in Go, so the count falls as each debris object is destroyed
-        // three seconds after Go.
-        _brokenBlockCount--;
+        // three seconds after Go; one destroyed without Go was never counted.
+        if (_isBroken)
+        {
+            _brokenBlockCount--;
+        }
     }
 
     /// <summary>
@@ -182,6 +186,7 @@ public class Debris : MonoBehaviour
         // Counted before the amount is chosen. The call that brings the count to 5 or more already
         // gets DebrisAiCount instead of DebrisCount.
         _brokenBlockCount++;
+        _isBroken = true;
         int debrisCount = _brokenBlockCount >= 5 ? Common.DebrisAiCount : Common.DebrisCount;
         
         // Each round emits one particle per system, up to debrisCount. Example with 8 systems and

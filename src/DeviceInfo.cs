@@ -37,7 +37,7 @@ public static class DeviceInfo
     private static bool? _isTablet;
 
     /// <summary>
-    /// Measured once and cached for the rest of the run.
+    /// Measured once and cached for the rest of the run; off Android it is false.
     /// </summary>
     public static bool IsTablet
     {
@@ -45,7 +45,7 @@ public static class DeviceInfo
         {
             if (_isTablet == null)
             {
-                _isTablet = IsAndroidTablet();
+                _isTablet = Application.platform == RuntimePlatform.Android && IsAndroidTablet();
             }
             return (bool)_isTablet;
         }

@@ -8,6 +8,8 @@ public class DeviceInfoTests
     {
         Application.platform = RuntimePlatform.WindowsPlayer;
         Assert.True(DeviceInfo.IsDesktop);
+        Assert.False(DeviceInfo.IsSmallScreen);
+        Assert.False(DeviceInfo.IsTablet);
         Application.platform = RuntimePlatform.Android;
         Assert.False(DeviceInfo.IsDesktop);
 
@@ -24,9 +26,11 @@ public class DeviceInfoTests
     [Fact]
     public void AnAndroidDisplayOfSixInchesOrMoreIsATablet()
     {
+        Application.platform = RuntimePlatform.Android;
         Program.SetDisplay(1280, 800, 160);
         Assert.True(DeviceInfo.IsAndroidTablet());
         Program.SetDisplay(480, 800, 240);
         Assert.False(DeviceInfo.IsAndroidTablet());
+        Application.platform = RuntimePlatform.WindowsPlayer;
     }
 }

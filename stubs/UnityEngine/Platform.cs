@@ -145,7 +145,7 @@ namespace UnityEngine
     /// <summary>
     /// Stand-in for Unity's Android bridge, standing for an Android device: it knows the one path from
     /// UnityPlayer's currentActivity to its display's metrics. A class, method or field that it does
-    /// not stand for throws, as a missing one does through JNI.
+    /// not stand for throws, as a missing one does through JNI; off Android it throws, as Unity's does.
     /// </summary>
     public class AndroidJavaObject
     {
@@ -166,6 +166,10 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args)
         {
+            if (Application.platform != RuntimePlatform.Android)
+            {
+                throw new Exception("AndroidJavaObject is only supported on Android");
+            }
             if (!Classes.Contains(className))
             {
                 throw new Exception("java.lang.ClassNotFoundException: " + className);
