@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays Unity's part: builds the scene that the game's scripts expect, runs frames and, as the
-/// player, touches each job, printing what it showed.
+/// player, uses each script, printing what it showed.
 /// </summary>
 public static class Program
 {
@@ -16,7 +16,7 @@ public static class Program
         Debug.isDebugBuild = true;
         BuildScene();
 
-        // 1. Block debris
+        // Block debris
         Debris green = BuildBlock();
         green.Go("GreenFigure");
         Console.WriteLine("Debris GreenFigure: " + Describe(green));
@@ -35,7 +35,7 @@ public static class Program
         next.Go("RedFigure");
         Console.WriteLine("Debris 3 s later, the blocks gone, the next one: " + Describe(next));
 
-        // 2-5. Debug console
+        // Debug console
         DebugConsole.Log("a normal line");
         DebugConsole.Log("a system line", DebugConsole.MessageTypes.System);
         DebugConsole.Log("a line in a colour of its own", new Color(0, 0.5f, 1, 1));
@@ -58,7 +58,7 @@ public static class Program
         Press("close");
         Console.WriteLine("Console open after close: " + DebugConsole.IsOpen);
 
-        // 6. Device checks
+        // Device checks
         Application.platform = RuntimePlatform.WindowsPlayer;
         Console.WriteLine("Device, a desktop player: IsDesktop {0}, IsPowerfulDevice {1}, IsTablet {2}, IsSmallScreen {3}, PlatformType {4}",
                           DeviceInfo.IsDesktop, DeviceInfo.IsPowerfulDevice, DeviceInfo.IsTablet, DeviceInfo.IsSmallScreen, DeviceInfo.PlatformType);
@@ -69,7 +69,7 @@ public static class Program
         Console.WriteLine("Device, Android 480x800 at 240 dpi: IsAndroidTablet " + DeviceInfo.IsAndroidTablet());
         Application.platform = RuntimePlatform.WindowsPlayer;
 
-        // 7. Analytics
+        // Analytics
         Flurry.StartSession();
         Flurry.LogEventWithParameters("LevelCompleted", new Dictionary<string, string> {{"level", "1"}});
         Flurry.LogEvent("FreezeUsed");
@@ -78,14 +78,14 @@ public static class Program
         Console.WriteLine("Analytics: sessions [{0}], open {1}, events: {2}", string.Join(", ", agent.SessionKeys), agent.SessionOpen,
                           string.Join("; ", agent.Events.Select(e => e.Key + " {" + string.Join(", ", e.Value.Select(p => p.Key + "=" + p.Value)) + "}")));
 
-        // 8. Game-service identifiers
+        // Game-service identifiers
         Console.WriteLine("Game service: leaderboard {0}, achievement {1} \"{2}\"", GameCenter.HighestScore,
                           GameCenter.Blocks100Broke, GameCenter.AchievementsNames.Blocks100BrokeName);
 
-        // 9. Freeze button, from the HUD that the scene built at 1280x720
+        // Freeze button, from the HUD that the scene built at 1280x720
         Console.WriteLine("HUD freeze button position: " + HUD.FreezeButtonPosition);
 
-        // 10. HUD window camera drag
+        // HUD window camera drag
         Screen.height = 800;
         var window = (HUDWindow)UnityEngine.Object.FindObjectOfType(typeof(HUDWindow));
         window.BaseAwake();
@@ -94,14 +94,14 @@ public static class Program
         RunFrames(1);
         Console.WriteLine("Camera height after the fade: " + Camera.mainCamera.transform.position.y);
 
-        // 11. HUD window back to menu
+        // HUD window back to menu
         window.BaseStart();
         StoreHUD.Instance.Active = true;
         Press("Back");
         Console.WriteLine("Back: clicks played {0}, store HUD active {1}, level loaded {2}",
                           FindAudioSource().played.Count, StoreHUD.Instance.Active, Application.loadedLevelName);
 
-        // 12. Delimiter
+        // Delimiter
         Console.WriteLine("Delimiter attached: " + new GameObject("Delimiter").AddComponent<Delimiter>().gameObject.name);
     }
 
